@@ -6,8 +6,12 @@ public static class Scenes
 {
     public const string ProVersionUrl = "https://example.com/pro-version";
 
+    /// <summary>The device's Music folder, where WavExporter writes when there is no emulated storage.</summary>
+    public const string MusicFolder = "/sdcard/Music/";
+
     public static void Register()
     {
+        System.IO.Directory.CreateDirectory(MusicFolder);
         Engine.RegisterScene("StartScene", 1, StartScene);
         Engine.RegisterScene("GeneralScene", 2, GeneralScene);
         Engine.RegisterScene("PianoListner", 3, PianoListner);

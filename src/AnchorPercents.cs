@@ -36,12 +36,13 @@ public class AnchorPercents : MonoBehaviour
 			width = Obj.GetComponent<UISprite>().width;		
 			height = Obj.GetComponent<UISprite>().height;		
 		} else {
-			width = Obj.GetComponent<UISprite>().width;		
-			height = Obj.GetComponent<UISprite>().height;		
+			width = Obj.GetComponent<UITexture>().width;		
+			height = Obj.GetComponent<UITexture>().height;		
 		}
+		Transform parent = Obj == null ? GameObject.Find("Grif").transform : Obj.transform;
 		// Places the rectangle's centre relative to the parent's centre: x0=10, x1=30 gives centre
 		// 0.2, so (0.2-0.5)*1000 = -300 on a 1000-wide parent.
-		transform.localPosition = new Vector3(((V_x0 + (V_x1 - V_x0) / 2) - 0.5f) * width + Obj.transform.localPosition.x, ((V_y0 + (V_y1 - V_y0) / 2) - 0.5f) * height + Obj.transform.localPosition.y, 0);
+		transform.localPosition = new Vector3(((V_x0 + (V_x1 - V_x0) / 2) - 0.5f) * width + parent.localPosition.x, ((V_y0 + (V_y1 - V_y0) / 2) - 0.5f) * height + parent.localPosition.y, 0);
 		if (isSelfSprite) {
 			// Size is span times parent size, truncated by the int cast: 0.2*1000 = 200.
 			GetComponent<UISprite>().width = (int)((V_x1 - V_x0) * width);

@@ -4,7 +4,7 @@ using FenriVo;
 
 public static class Tools
 {
-	public static void HexToColor(this Color c,string hex)
+	public static void HexToColor(this ref Color c,string hex)
 	{
 		hex = hex.Replace("#",string.Empty);
 		int r = int.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.AllowHexSpecifier);

@@ -18,9 +18,9 @@ public class UserInterfaceTemplate : MonoBehaviour
         // The handler fetches the UIButton on each click rather than capturing it.
         EventDelegate.Add(_Obj.AddComponent<UIButton>().onClick, delegate {
             Tools.ResetColorParametrs(_Obj.GetComponent<UIButton>());
-            Tools.AMAnaliticsListenOnClickEvent(_Obj.GetComponent<UIButton>(), _Obj.name);
             Debug.Log(_Obj.name + " pressed");
         });
+        Tools.AMAnaliticsListenOnClickEvent(_Obj.GetComponent<UIButton>(), _Obj.name);
     }
 
     public GameObject CreateLabel(GameObject parent, string name, string text)

@@ -25,13 +25,9 @@ public class WavExporter : MonoBehaviour
 	UILoadingProgress progress_dialog;
 	UITextPopup saveLocationPopup;
 
-	void Start()
-	{
-		Record = GetComponent<Core_myplayer>().storage[0];
-	}
-
 	public void ShowDialog()
 	{
+		Record = GetComponent<Core_myplayer>().storage[0];
 		var dialog = NGUITools.AddChild(dialog_root, saveDialog_prefab).GetComponent<UISaveFileDialog>();
 		dialog.SetLabelValue(GetEstimatedWavSizeMB(Record), 200f);
 		
