@@ -151,6 +151,7 @@ public static class Scenes
 
         GameObject fader = Obj("Fader", root);
         fader.AddComponent<BoxCollider>();
+        fader.AddComponent<UIWidget>();
         fader.AddComponent<UISlider>();
         Core_Fader volume = fader.AddComponent<Core_Fader>();
         volume.number = 3;
