@@ -97,7 +97,7 @@ public class RecLisVoice : MonoBehaviour
 		}
 		if (recOutput) {
 			recOutput = false;
-			record = AudioClip.Create ("Record", buffer.Count, 2, outputRate, false, false);
+			record = AudioClip.Create ("Record", buffer.Count/2, 2, outputRate, false, false);
 			float[] recData = new float[buffer.Count];
 						
 			float[] golos = new float[clip.samples];

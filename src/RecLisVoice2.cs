@@ -101,7 +101,7 @@ public class RecLisVoice2 : MonoBehaviour {
 			recOutput=false;
 			
 			
-			record=AudioClip.Create("Record",buffer.Count,2,outputRate,false,false);
+			record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
 			
 			float[] bufferData=new float[buffer.Count];
 			float[] clipData=new float[clip.samples];

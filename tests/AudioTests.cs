@@ -259,6 +259,7 @@ public class AudioTests
         AudioClip take = player.storage.Count > 0 ? player.storage[0] : slots.GetComponent<AudioSource>().clip;
         float[] voice = Wav(mic), got = Samples(take);
         Assert.Equal(2, take.channels);
+        Assert.Equal(0.5f, take.length, 2);
         for (int i = 0; i < 2 * 22000; i++)
             Assert.Equal(0.25f + voice[i / 2], got[i], 6);
         File.Delete(mic);
