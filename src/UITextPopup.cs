@@ -1,28 +1,15 @@
 using UnityEngine;
 
-public class UITextPopup : MonoBehaviour {
+public class UITextPopup : UIPopup {
 
 	public UILabel mMessage;
 	public UIButton mOk;
 
-	// Use this for initialization
-	void Start () {
-		// The empty action makes Back do nothing while the popup is open. Close pops it.
-		BackButton.AddAction (delegate() {});
+	protected override void OnShow () {
 		EventDelegate.Add (mOk.onClick, Close);
 	}
 
 	public void SetMessage (string text) {
 		mMessage.text = text;
-	}
-
-	public void Close () {
-		TweenScale ts = GetComponent<TweenScale> ();
-		GameObject goToDestroy = gameObject;
-		EventDelegate.Add (ts.onFinished, delegate() {
-			Destroy(goToDestroy);
-		});
-		BackButton.RemoveLastAction ();
-		ts.PlayReverse ();
 	}
 }

@@ -9,12 +9,6 @@ using UnityEngine;
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
-    /// <summary>
-    /// Once stops at the end; Loop starts over and never finishes.
-    /// </summary>
-    public enum Style { Once, Loop }
-
-    public Style style = Style.Once;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -42,15 +36,7 @@ public abstract class UITweener : MonoBehaviour
         float step = duration > 0f ? Time.deltaTime / duration : 1f;
         mFactor += mForward ? step : -step;
         bool finished = mForward ? mFactor >= 1f : mFactor <= 0f;
-        if (finished && style == Style.Loop)
-        {
-            mFactor += mForward ? -1f : 1f;
-            finished = false;
-        }
-        if (mFactor > 1f)
-            mFactor = 1f;
-        if (mFactor < 0f)
-            mFactor = 0f;
+        mFactor = Mathf.Clamp01(mFactor);
         OnUpdate(mFactor);
         if (finished)
         {
@@ -63,11 +49,6 @@ public abstract class UITweener : MonoBehaviour
     /// Applies the value at this point of the tween (0 is from, 1 is to).
     /// </summary>
     protected abstract void OnUpdate(float factor);
-
-    protected static Vector3 Lerp(Vector3 a, Vector3 b, float f)
-    {
-        return new Vector3(a.x + (b.x - a.x) * f, a.y + (b.y - a.y) * f, a.z + (b.z - a.z) * f);
-    }
 }
 
 public class TweenPosition : UITweener
@@ -77,7 +58,7 @@ public class TweenPosition : UITweener
 
     protected override void OnUpdate(float factor)
     {
-        transform.localPosition = Lerp(from, to, factor);
+        transform.localPosition = Vector3.Lerp(from, to, factor);
     }
 }
 
@@ -88,7 +69,7 @@ public class TweenScale : UITweener
 
     protected override void OnUpdate(float factor)
     {
-        transform.localScale = Lerp(from, to, factor);
+        transform.localScale = Vector3.Lerp(from, to, factor);
     }
 }
 
@@ -102,7 +83,7 @@ public class TweenRotation : UITweener
 
     protected override void OnUpdate(float factor)
     {
-        Vector3 angles = Lerp(from, to, factor);
+        Vector3 angles = Vector3.Lerp(from, to, factor);
         transform.localRotation = Quaternion.Euler(angles.x, angles.y, angles.z);
     }
 }
