@@ -254,12 +254,8 @@ namespace UnityEngine
                 c.destroyed = true;
                 return;
             }
-            if (go.activeInHierarchy && go.inScene)
-                foreach (Behaviour b in go.components.OfType<Behaviour>().ToList())
-                    if (b.enabled && b.awoken) Send(b, "OnDisable");
-            foreach (Transform child in go.transform) DestroyTree(child.gameObject);
+            DestroyTree(go);
             go.transform.SetParent(null, false);
-            MarkDestroyed(go);
         }
 
         static void DestroyTree(GameObject go)
@@ -268,11 +264,6 @@ namespace UnityEngine
                 foreach (Behaviour b in go.components.OfType<Behaviour>().ToList())
                     if (b.enabled && b.awoken) Send(b, "OnDisable");
             foreach (Transform child in go.transform) DestroyTree(child.gameObject);
-            MarkDestroyed(go);
-        }
-
-        static void MarkDestroyed(GameObject go)
-        {
             scene.Remove(go);
             coroutines.RemoveAll(r => r.owner.gameObject == go);
             timers.RemoveAll(t => t.owner.gameObject == go);

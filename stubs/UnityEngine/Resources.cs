@@ -11,24 +11,17 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// A TextAsset from Resources/PATH.json or Resources/PATH.txt; null when there is none.
+        /// A TextAsset from Resources/PATH.json; null when there is none.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
-            if (typeof(T) != typeof(TextAsset))
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+            if (typeof(T) != typeof(TextAsset) || !File.Exists(file))
                 return null;
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-            foreach (string extension in new string[] { ".json", ".txt" })
-            {
-                if (File.Exists(file + extension))
-                {
-                    TextAsset asset = new TextAsset();
-                    asset.name = Path.GetFileName(path);
-                    asset.text = File.ReadAllText(file + extension);
-                    return asset as T;
-                }
-            }
-            return null;
+            TextAsset asset = new TextAsset();
+            asset.name = path;
+            asset.text = File.ReadAllText(file);
+            return asset as T;
         }
 
         /// <summary>Nothing is cached here, so there is nothing to unload.</summary>
