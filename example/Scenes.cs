@@ -27,11 +27,10 @@ public static class Scenes
 
         UIButton piano = Button("Piano", root, "Piano");
         UIButton deck = Button("Deck", root, "Deck");
+        UIButton recorder = Toggle<PressStart>("Recorder", root, false).gameObject.AddComponent<UIButton>();
         BackButton back = Obj("BackButton").AddComponent<BackButton>();
-        back.uIbuttonsStartScene = new UIButton[] { piano, deck };
-        back.sceneNames = new string[] { "PianoListner", "Deck" };
-
-        Toggle<PressStart>("Recorder", root, false);
+        back.uIbuttonsStartScene = new UIButton[] { piano, deck, recorder };
+        back.sceneNames = new string[] { "PianoListner", "Deck", "GeneralScene" };
 
         InterstitialManager ads = Obj("InterstitialManager").AddComponent<InterstitialManager>();
         ads.dialogRoot = root;
@@ -125,6 +124,12 @@ public static class Scenes
         Core_KeyEscape escape = Obj("KeyEscape").AddComponent<Core_KeyEscape>();
         escape.number = 5;
         Core(escape);
+        // Escape stays Core_KeyEscape's: this one only wires the Back button (Awake runs while disabled).
+        BackButton back = Obj("BackButton").AddComponent<BackButton>();
+        back.enabled = false;
+        back.uIButtonBack = Button("Back", root, "Back");
+        back.uIbuttonsStartScene = new UIButton[0];
+        back.sceneNames = new string[0];
 
         GameObject player = Player();
 

@@ -38,8 +38,12 @@ public class MenuTests
         Assert.Equal("StartScene", Application.loadedLevelName);
         Host.Do("tap Piano", "tap Recorder", "tap Back");
         Assert.Equal("StartScene", Application.loadedLevelName);
-        Host.Do("tap Deck");
-        Assert.Equal("Deck", Application.loadedLevelName);
+        Host.Do("tap Deck", "tap Back");
+        Assert.Equal("StartScene", Application.loadedLevelName);
+        Host.Do("tap Recorder", "tap Back");
+        Assert.Equal("StartScene", Application.loadedLevelName);
+        Host.Do("tap Deck", "key escape");
+        Assert.Equal(("Deck", true), (Application.loadedLevelName, Engine.QuitCalled));
     }
 
     [Fact]
