@@ -22,7 +22,10 @@ public static class Scenes
     {
         GameObject root = UiRoot();
         GameObject banner = Obj("Banner", root);
-        banner.AddComponent<UITexture>();
+        UITexture strip = banner.AddComponent<UITexture>();
+        // A strip along the bottom of the screen; Banner sets its height as its top's offset.
+        strip.SetAnchor(root);
+        strip.topAnchor.relative = 0f;
         banner.AddComponent<Banner>();
 
         UIButton piano = Button("Piano", root, "Piano");

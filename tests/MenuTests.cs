@@ -127,7 +127,7 @@ public class MenuTests
         }
         UITexture banner = Host.Get<UITexture>("Banner");
         Assert.True(banner.enabled);
-        Assert.Equal(offset, banner.topAnchor.absolute);
+        Assert.Equal(offset, banner.height);
     }
 
     [Fact]

@@ -40,25 +40,26 @@ public class UiTests
     {
         UserInterfaceTemplate ui = Template(out GameObject root);
         UILabel label = ui.CreateLabel(root, "Title", "Hello").GetComponent<UILabel>();
-        Assert.Equal(("Hello", 3, root.transform), (label.text, label.depth, label.leftAnchor.target));
+        Assert.Equal(("Hello", 3, 300, 100), (label.text, label.depth, label.width, label.height));
         GameObject area = ui.CreateWidget(root, "Area");
         Assert.Equal((300, 100), (area.GetComponent<UIWidget>().width, area.GetComponent<UIWidget>().height));
         ui.AddLabel(area, "Sub");
         Assert.Equal("Sub", area.GetComponent<UILabel>().text);
-        ui.SetAnchors(area, 1, 2, 0.5f, 0.25f);
-        Assert.Equal(new Vector2(1, 2), area.GetComponent<UIAnchor>().pixelOffset);
+        ui.SetAnchors(area, 10, -20, 0.5f, 0.25f);
+        Engine.Frame();
+        Assert.Equal(new Vector3(160, 5, 0), area.transform.localPosition);
         UISprite icon = ui.CreateSprite(root, "Icon", "knob").GetComponent<UISprite>();
         Assert.Equal(("knob", 40, 20, 3), (icon.spriteName, icon.width, icon.height, icon.depth));
         UISprite wide = ui.CreateSprite(root, "Wide", "knob", true, false, 80).GetComponent<UISprite>();
         Assert.Equal((80, 40), (wide.width, wide.height));
         ui.CreateSprite(root, "Gone", "none", 10, 10);
         Assert.True(Host.Logged("Sprite with name Gone isn't found"));
-        UISlider slider = ui.CreateSlider(root, "Volume", "knob", "knob", "", true, false, 80, UIProgressBar.FillDirection.LeftToRight, 0.25f).GetComponent<UISlider>();
-        Assert.Equal(-20, slider.thumb.localPosition.x);
-        slider.value = 0.75f;
-        Assert.Equal(20, slider.thumb.localPosition.x);
+        UISlider slider = ui.CreateSlider(root, "Volume", "knob", "knob", "", true, false, 80, UIProgressBar.FillDirection.LeftToRight, 1f).GetComponent<UISlider>();
+        Engine.Frame();
+        Assert.Equal(40, slider.thumb.localPosition.x);
+        Host.Do("drag Thumb -20 0");
+        Assert.Equal((0.75f, 20f), (slider.value, slider.thumb.localPosition.x));
         Assert.True(Host.Logged("Volume's value was changed to 0.75"));
-        Assert.NotNull(slider.thumb.GetComponent<BoxCollider>());
         ui.AddPopupList(area, new[] { "A", "B" });
         Assert.Equal(new[] { "A", "B" }, area.GetComponent<UIPopupList>().items);
     }
@@ -279,5 +280,15 @@ public class UiTests
         b.transform.SetPositionZ(3);
         Assert.Equal(new Vector3(5, 2, 3), b.transform.localPosition);
         Assert.Equal((15f, 2f, 3f), (b.transform.GetPositionX(), b.transform.GetPositionY(), b.transform.GetPositionZ()));
+        UISprite tinted = null;
+        Engine.Spawn(() =>
+        {
+            tinted = Obj("Tinted", typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
+            tinted.color = new Color(0.5f, 0.5f, 0.5f, 1);
+            tinted.gameObject.AddComponent<UIButton>();
+        });
+        tinted.GetComponent<UIButton>().ResetColorParametrs();
+        Host.Do("hold Tinted");
+        Assert.Equal(Color.white, tinted.color);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs onClick when clicked while enabled, and shows its state sprites on the tween target's
-/// UISprite. The colours are kept as values only.
+/// UISprite and its state colours on the tween target's widget.
 /// </summary>
 public class UIButton : MonoBehaviour
 {
@@ -17,10 +17,13 @@ public class UIButton : MonoBehaviour
 
     public string hoverSprite;
     public string pressedSprite;
+    /// <summary>
+    /// The target widget's colour when the button wakes.
+    /// </summary>
     public Color defaultColor = Color.white;
-    public Color hover = Color.white;
-    public Color pressed = Color.white;
-    public Color disabledColor = Color.white;
+    public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
+    public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
+    public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
     [SerializeField] string mNormalSprite;
     [SerializeField] bool mIsEnabled = true;
@@ -52,6 +55,7 @@ public class UIButton : MonoBehaviour
             Collider col = GetComponent<Collider>();
             if (col != null)
                 col.enabled = value;
+            SetColor(value ? defaultColor : disabledColor);
         }
     }
 
@@ -65,12 +69,23 @@ public class UIButton : MonoBehaviour
             if (sprite != null)
                 mNormalSprite = sprite.spriteName;
         }
+        UIWidget widget = tweenTarget.GetComponent<UIWidget>();
+        if (widget != null)
+            defaultColor = widget.color;
     }
 
     void OnPress(bool isPressed)
     {
+        if (!isEnabled)
+            return;
+        SetSprite(isPressed ? pressedSprite : mNormalSprite);
+        SetColor(isPressed ? pressed : defaultColor);
+    }
+
+    void OnHover(bool isOver)
+    {
         if (isEnabled)
-            SetSprite(isPressed ? pressedSprite : mNormalSprite);
+            SetColor(isOver ? hover : defaultColor);
     }
 
     void OnClick()
@@ -86,6 +101,13 @@ public class UIButton : MonoBehaviour
         UISprite sprite = tweenTarget.GetComponent<UISprite>();
         if (sprite != null)
             sprite.spriteName = name;
+    }
+
+    void SetColor(Color color)
+    {
+        UIWidget widget = tweenTarget != null ? tweenTarget.GetComponent<UIWidget>() : null;
+        if (widget != null)
+            widget.color = color;
     }
 }
 
@@ -117,9 +139,23 @@ public class UIProgressBar : MonoBehaviour
     }
 
     /// <summary>
+    /// The first update places the thumb for the starting value.
+    /// </summary>
+    protected virtual void Start()
+    {
+        PlaceThumb();
+    }
+
+    /// <summary>
     /// Puts the thumb at the value's point along the foreground and runs onChange.
     /// </summary>
     public void ForceUpdate()
+    {
+        PlaceThumb();
+        EventDelegate.Execute(onChange);
+    }
+
+    void PlaceThumb()
     {
         if (thumb != null && foregroundWidget != null)
         {
@@ -135,12 +171,31 @@ public class UIProgressBar : MonoBehaviour
             }
             thumb.localPosition = p;
         }
-        EventDelegate.Execute(onChange);
     }
 }
 
 public class UISlider : UIProgressBar
 {
+    /// <summary>
+    /// A thumb with its own collider passes its drags on to the slider.
+    /// </summary>
+    protected override void Start()
+    {
+        base.Start();
+        if (thumb != null && thumb.gameObject != gameObject && thumb.GetComponent<Collider>() != null)
+            thumb.gameObject.AddComponent<ThumbDrag>().slider = this;
+    }
+
+    class ThumbDrag : MonoBehaviour
+    {
+        public UISlider slider;
+
+        void OnDrag(Vector2 delta)
+        {
+            slider.OnDrag(delta);
+        }
+    }
+
     /// <summary>
     /// A drag along the fill direction moves the value by the dragged share of the bar's length
     /// (the foreground's, or else this widget's).

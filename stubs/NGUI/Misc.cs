@@ -66,7 +66,8 @@ public class UIGrid : MonoBehaviour
 }
 
 /// <summary>
-/// Offsets from its container, kept as values.
+/// Places its object at the container's centre, plus pixelOffset, plus relativeOffset times the
+/// container's size: each frame, or once when runOnlyOnce is set.
 /// </summary>
 public class UIAnchor : MonoBehaviour
 {
@@ -74,4 +75,16 @@ public class UIAnchor : MonoBehaviour
     public GameObject container;
     public Vector2 pixelOffset;
     public Vector2 relativeOffset;
+
+    void Update()
+    {
+        if (container == null)
+            return;
+        Vector2 size = UIRect.SizeOf(container.transform);
+        Vector3 centre = UIRect.CentreOf(container.transform, transform);
+        transform.localPosition = new Vector3(centre.x + pixelOffset.x + relativeOffset.x * size.x,
+            centre.y + pixelOffset.y + relativeOffset.y * size.y, transform.localPosition.z);
+        if (runOnlyOnce)
+            enabled = false;
+    }
 }

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of the widgets: four anchors, kept as values (nothing lays the widget out from them).
+/// Base of the widgets: four anchors. A side with a target is laid out when it is set and each
+/// frame: the target's edge at relative, plus absolute.
 /// </summary>
 public abstract class UIRect : MonoBehaviour
 {
@@ -59,6 +60,52 @@ public abstract class UIRect : MonoBehaviour
         bottomAnchor = new AnchorPoint(t, 0f, bottom);
         rightAnchor = new AnchorPoint(t, 1f, right);
         topAnchor = new AnchorPoint(t, 1f, top);
+        UpdateAnchors();
+    }
+
+    void Update()
+    {
+        if (leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null)
+            UpdateAnchors();
+    }
+
+    protected abstract void UpdateAnchors();
+
+    /// <summary>
+    /// Where a side goes: current unless its anchor has a target.
+    /// </summary>
+    protected float Side(AnchorPoint anchor, bool horizontal, float current)
+    {
+        if (anchor.target == null)
+            return current;
+        Vector2 size = SizeOf(anchor.target);
+        Vector3 centre = CentreOf(anchor.target, transform);
+        return horizontal ? centre.x + (anchor.relative - 0.5f) * size.x + anchor.absolute
+            : centre.y + (anchor.relative - 0.5f) * size.y + anchor.absolute;
+    }
+
+    /// <summary>
+    /// The size of what is anchored to: the screen in a UI Root's pixels (manualHeight high, the
+    /// screen's aspect), else its widget's, else its panel's.
+    /// </summary>
+    public static Vector2 SizeOf(Transform t)
+    {
+        UIRoot root = t.GetComponent<UIRoot>();
+        if (root != null)
+            return new Vector2((float)root.manualHeight * Screen.width / Screen.height, root.manualHeight);
+        UIWidget w = t.GetComponent<UIWidget>();
+        if (w != null)
+            return new Vector2(w.width, w.height);
+        UIPanel p = t.GetComponent<UIPanel>();
+        return p != null ? new Vector2(p.width, p.height) : Vector2.zero;
+    }
+
+    /// <summary>
+    /// The centre of t, in the space of the parent of the one placed on it.
+    /// </summary>
+    public static Vector3 CentreOf(Transform t, Transform placed)
+    {
+        return placed.parent != null ? t.position - placed.parent.position : t.position;
     }
 }
 
@@ -149,6 +196,22 @@ public class UIWidget : UIRect
     {
         get { return mAspect; }
         set { mAspect = value; }
+    }
+
+    /// <summary>
+    /// Takes its position and size from its four sides.
+    /// </summary>
+    protected override void UpdateAnchors()
+    {
+        Vector3 p = transform.localPosition;
+        float left = Side(leftAnchor, true, p.x - mWidth / 2f);
+        float right = Side(rightAnchor, true, p.x + mWidth / 2f);
+        float bottom = Side(bottomAnchor, false, p.y - mHeight / 2f);
+        float top = Side(topAnchor, false, p.y + mHeight / 2f);
+        transform.localPosition = new Vector3((left + right) / 2f, (bottom + top) / 2f, p.z);
+        mWidth = (int)Math.Round(right - left);
+        mHeight = (int)Math.Round(top - bottom);
+        ResizeCollider();
     }
 
     void ResizeCollider()
