@@ -288,6 +288,7 @@ public class UiTests
             tinted.gameObject.AddComponent<UIButton>();
         });
         tinted.GetComponent<UIButton>().ResetColorParametrs();
+        Assert.Equal(Color.white, tinted.color);
         Host.Do("hold Tinted");
         Assert.Equal(Color.white, tinted.color);
     }

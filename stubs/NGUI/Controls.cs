@@ -17,16 +17,27 @@ public class UIButton : MonoBehaviour
 
     public string hoverSprite;
     public string pressedSprite;
-    /// <summary>
-    /// The target widget's colour when the button wakes.
-    /// </summary>
-    public Color defaultColor = Color.white;
     public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
     [SerializeField] string mNormalSprite;
     [SerializeField] bool mIsEnabled = true;
+    [SerializeField] Color mDefaultColor = Color.white;
+
+    /// <summary>
+    /// The target widget's colour when the button wakes; a new one shows at once while enabled.
+    /// </summary>
+    public Color defaultColor
+    {
+        get { return mDefaultColor; }
+        set
+        {
+            mDefaultColor = value;
+            if (isEnabled)
+                SetColor(value);
+        }
+    }
 
     public string normalSprite
     {
@@ -71,7 +82,7 @@ public class UIButton : MonoBehaviour
         }
         UIWidget widget = tweenTarget.GetComponent<UIWidget>();
         if (widget != null)
-            defaultColor = widget.color;
+            mDefaultColor = widget.color;
     }
 
     void OnPress(bool isPressed)
