@@ -81,22 +81,25 @@ public class AudioListenerRecorder : MonoBehaviour {
 			
 			// Length is per channel. Stereo output fills two floats per frame, so 88200 buffered
 			// floats make a 1 s clip at 44100 Hz.
-			AudioClip record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				AudioClip record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
 			
-			float[] bufferData=new float[buffer.Count];
+				float[] bufferData=new float[buffer.Count];
 			
 			
 			
-			for(int i=0;i<buffer.Count;i++){
+				for(int i=0;i<buffer.Count;i++){
 				
-				bufferData[i]=buffer[i];
+					bufferData[i]=buffer[i];
 				
+				}
+			
+			
+				record.SetData(bufferData,0);
+			
+				GameObject.Find("Core_MyPlayer").GetComponent<Core_myplayer>().SaveTrack(record);
 			}
-			
-			
-			record.SetData(bufferData,0);
-			
-			GameObject.Find("Core_MyPlayer").GetComponent<Core_myplayer>().SaveTrack(record);
 		}
 	}
 	
@@ -112,8 +115,10 @@ public class AudioListenerRecorder : MonoBehaviour {
 		
 		if(recOutput){
 			
-			foreach(float f in data){
-				buffer.Add(f);
+			lock (buffer) {
+				foreach(float f in data){
+					buffer.Add(f);
+				}
 			}
 		}		
 	}
@@ -142,7 +147,7 @@ public class AudioListenerRecorder : MonoBehaviour {
 	void TrimClip() {
 		// Elapsed seconds times samples per second. For example, a 120 s clip at 44100 Hz gives
 		// 44100/s, so 1.5 s keeps 66150 samples.
-		int position = (int)(clip.samples / clip.length * recordingTime);
+		int position = Mathf.Min(clip.samples, (int)(clip.samples / clip.length * recordingTime));
 		float[] samples = new float[position];
 		
 		clip.GetData(samples, 0);
@@ -168,27 +173,30 @@ public class AudioListenerRecorder : MonoBehaviour {
 			recOutput=false;
 			
 			
-			record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
 			
-			float[] bufferData=new float[buffer.Count];
-			float[] clipData=new float[clip.samples];
+				float[] bufferData=new float[buffer.Count];
+				float[] clipData=new float[clip.samples];
 			
-			clip.GetData(clipData,0);
+				clip.GetData(clipData,0);
 			
-			// Adds mic sample i/2 to both channels of output frame i/2. Past the mic take's end,
-			// output is copied unchanged.
-			for(int i=0;i<buffer.Count;i++){
+				// Adds mic sample i/2 to both channels of output frame i/2. Past the mic take's end,
+				// output is copied unchanged.
+				for(int i=0;i<buffer.Count;i++){
 				
-				bufferData[i]=buffer[i];
-				if(i/2<clipData.Length){
-					bufferData[i]+=clipData[i/2];
+					bufferData[i]=buffer[i];
+					if(i/2<clipData.Length){
+						bufferData[i]+=clipData[i/2];
+					}
+				
+				
 				}
-				
-				
+			
+			
+				record.SetData(bufferData,0);
 			}
-			
-			
-			record.SetData(bufferData,0);
 			GameObject.Find("Core_MyPlayer").GetComponent<Core_myplayer>().SaveTrack(record);
 		}
 	}

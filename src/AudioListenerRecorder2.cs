@@ -35,13 +35,16 @@ public class AudioListenerRecorder2 : MonoBehaviour
 			recOutput = false;
 			// Samples arrive interleaved, so two channels are assumed and the frame count is half
 			// the sample count.
-			AudioClip microphoneRecord = AudioClip.Create("Record", buffer.Count/2, 2, outputRate, false, false);
-			float[] smp = new float[buffer.Count];
-			for (int i = 0; i < buffer.Count; i++) {
-				smp[i] = buffer[i];
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				AudioClip microphoneRecord = AudioClip.Create("Record", buffer.Count/2, 2, outputRate, false, false);
+				float[] smp = new float[buffer.Count];
+				for (int i = 0; i < buffer.Count; i++) {
+					smp[i] = buffer[i];
+				}
+				microphoneRecord.SetData(smp, 0);
+				GameObject.Find("SoundControl").GetComponent<SoundController>().SaveTrack(microphoneRecord, "1");
 			}
-			microphoneRecord.SetData(smp, 0);
-			GameObject.Find("SoundControl").GetComponent<SoundController>().SaveTrack(microphoneRecord, "1");
 		}
 	}
 	
@@ -49,9 +52,11 @@ public class AudioListenerRecorder2 : MonoBehaviour
 	{
 		// Samples are collected only between StartRecording and StopRecording.
 		if (recOutput) {
-			foreach (float f in data)
-			{
-				buffer.Add(f);
+			lock (buffer) {
+				foreach (float f in data)
+				{
+					buffer.Add(f);
+				}
 			}
 		}
 	}

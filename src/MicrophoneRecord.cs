@@ -47,7 +47,7 @@ public class MicrophoneRecord : MonoBehaviour {
 	void TrimClip() {
 		// Samples per second times elapsed seconds. For example, a 300 s clip at 44100 Hz gives
 		// 44100/s, and 2.5 s elapsed keeps 110250 samples.
-		int position = (int)(clip.samples / clip.length * recordingTime);
+		int position = Mathf.Min(clip.samples, (int)(clip.samples / clip.length * recordingTime));
 		float[] samples = new float[position];
 		
 		clip.GetData(samples, 0);

@@ -55,7 +55,7 @@ public class MicrophoneRecord2 : MonoBehaviour
 	void TrimClip()
 	{
 		// Get the number of samples we actually recorded
-		int recordedSamples = (int)(clip.samples /clip.length* recordingTime);
+		int recordedSamples = Mathf.Min(clip.samples, (int)(clip.samples /clip.length* recordingTime));
 		
 		// Create a new buffer for our recorded audio
 		float[] newClipSamples = new float [recordedSamples];

@@ -62,7 +62,7 @@ public class RecLisVoice : MonoBehaviour
 	void TrimClip()
 	{
 		// Get the number of samples we actually recorded
-		int recordedSamples = (int)(clip.samples/ clip.length* recordingTime);
+		int recordedSamples = Mathf.Min(clip.samples, (int)(clip.samples/ clip.length* recordingTime));
 		
 		// Create a new buffer for our recorded audio
 		float[] newClipSamples = new float [recordedSamples];
@@ -97,20 +97,23 @@ public class RecLisVoice : MonoBehaviour
 		}
 		if (recOutput) {
 			recOutput = false;
-			record = AudioClip.Create ("Record", buffer.Count/2, 2, outputRate, false, false);
-			float[] recData = new float[buffer.Count];
-						
-			float[] golos = new float[clip.samples];
-			clip.GetData (golos, 0);
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				record = AudioClip.Create ("Record", buffer.Count/2, 2, outputRate, false, false);
+				float[] recData = new float[buffer.Count];
+							
+				float[] golos = new float[clip.samples];
+				clip.GetData (golos, 0);
 
-			// buffer is interleaved stereo, so mono mic sample k is added to both output samples
-			// 2k and 2k+1. Past the voice's end only the output remains.
-			for (int i = 0; i < buffer.Count; i++) {
-			 recData[i] = buffer[i];
-				if (i / 2 < golos.Length)
-							recData[i]+=golos[i/2];
+				// buffer is interleaved stereo, so mono mic sample k is added to both output samples
+				// 2k and 2k+1. Past the voice's end only the output remains.
+				for (int i = 0; i < buffer.Count; i++) {
+				 recData[i] = buffer[i];
+					if (i / 2 < golos.Length)
+								recData[i]+=golos[i/2];
+				}
+				record.SetData (recData, 0);
 			}
-			record.SetData (recData, 0);
 			
 			GameObject.Find ("Core_MyPlayer").GetComponent<Core_myplayer> ().SaveTrack (record);			
 		}
@@ -124,8 +127,10 @@ public class RecLisVoice : MonoBehaviour
 	void OnAudioFilterRead(float[] data, int channels)
 	{
 		if (recOutput) {
-			foreach (float f in data) {
-				buffer.Add(f);
+			lock (buffer) {
+				foreach (float f in data) {
+					buffer.Add(f);
+				}
 			}
 		}
 	}

@@ -62,7 +62,7 @@ public class RecLisVoice2 : MonoBehaviour {
 	}
 	
 	void TrimClip() {
-		int position = (int)(clip.samples / clip.length * recordingTime);
+		int position = Mathf.Min(clip.samples, (int)(clip.samples / clip.length * recordingTime));
 		float[] samples = new float[position];
 		
 		clip.GetData(samples, 0);
@@ -101,28 +101,31 @@ public class RecLisVoice2 : MonoBehaviour {
 			recOutput=false;
 			
 			
-			record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
 			
-			float[] bufferData=new float[buffer.Count];
-			float[] clipData=new float[clip.samples];
+				float[] bufferData=new float[buffer.Count];
+				float[] clipData=new float[clip.samples];
 			
-			clip.GetData(clipData,0);
+				clip.GetData(clipData,0);
 			
-			// Output is interleaved, and i/2 maps both values of a stereo frame onto one mono mic
-			// sample: indices 4 and 5 both take clipData[2]. Past the mic clip's end, output is
-			// copied unchanged.
-			for(int i=0;i<buffer.Count;i++){
+				// Output is interleaved, and i/2 maps both values of a stereo frame onto one mono mic
+				// sample: indices 4 and 5 both take clipData[2]. Past the mic clip's end, output is
+				// copied unchanged.
+				for(int i=0;i<buffer.Count;i++){
 				
-				bufferData[i]=buffer[i];
-				if(i/2<clipData.Length){
-					bufferData[i]+=clipData[i/2];
+					bufferData[i]=buffer[i];
+					if(i/2<clipData.Length){
+						bufferData[i]+=clipData[i/2];
+					}
+				
+				
 				}
-				
-				
+			
+			
+				record.SetData(bufferData,0);
 			}
-			
-			
-			record.SetData(bufferData,0);
 			// Saved under the fixed key "1".
 			GameObject.Find ("SoundControl").GetComponent<SoundController>().SaveTrack(record,"1");
 		}
@@ -136,8 +139,10 @@ public class RecLisVoice2 : MonoBehaviour {
 		
 		if(recOutput){
 			
-			foreach(float f in data){
-				buffer.Add(f);
+			lock (buffer) {
+				foreach(float f in data){
+					buffer.Add(f);
+				}
 			}
 		}		
 	}

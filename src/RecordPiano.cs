@@ -64,7 +64,7 @@ public class RecordPiano : MonoBehaviour {
 	void TrimClip() {
 		// Elapsed time times samples per second. For example, a 120 s clip holding 5,292,000
 		// samples gives 44100/s, so 3 s keeps 132300 samples.
-		int position = (int)(clip.samples / clip.length * recordingTime);
+		int position = Mathf.Min(clip.samples, (int)(clip.samples / clip.length * recordingTime));
 		float[] samples = new float[position];
 		
 		clip.GetData(samples, 0);
@@ -99,27 +99,30 @@ public class RecordPiano : MonoBehaviour {
 			recOutput=false;
 			
 			
-			record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
+			// The audio thread may still be adding a block, so buffer is read under its lock.
+			lock (buffer) {
+				record=AudioClip.Create("Record",buffer.Count/2,2,outputRate,false,false);
 			
-			float[] bufferData=new float[buffer.Count];
-			float[] clipData=new float[clip.samples];
+				float[] bufferData=new float[buffer.Count];
+				float[] clipData=new float[clip.samples];
 			
-			clip.GetData(clipData,0);
+				clip.GetData(clipData,0);
 			
-			// Each mono mic sample is added to both interleaved values of one output frame. Values
-			// past the mic clip's end are copied as they are.
-			for(int i=0;i<buffer.Count;i++){
+				// Each mono mic sample is added to both interleaved values of one output frame. Values
+				// past the mic clip's end are copied as they are.
+				for(int i=0;i<buffer.Count;i++){
 				
-				bufferData[i]=buffer[i];
-				if(i/2<clipData.Length){
-					bufferData[i]+=clipData[i/2];
+					bufferData[i]=buffer[i];
+					if(i/2<clipData.Length){
+						bufferData[i]+=clipData[i/2];
+					}
+				
+				
 				}
-				
-				
+			
+			
+				record.SetData(bufferData,0);
 			}
-			
-			
-			record.SetData(bufferData,0);
 			Debug.Log (record);
 			// Requires a scene object named Core_MyPlayer.
 			GameObject.Find("Core_MyPlayer").GetComponent<Core_myplayer>().SaveTrack(record);
@@ -134,8 +137,10 @@ public class RecordPiano : MonoBehaviour {
 		
 		if(recOutput){
 			
-			foreach(float f in data){
-				buffer.Add(f);
+			lock (buffer) {
+				foreach(float f in data){
+					buffer.Add(f);
+				}
 			}
 		}		
 	}

@@ -145,6 +145,11 @@ public class AudioTests
         rec.StopRecording();
         AssertMicTake(player.storage[0], mic, 0.5f);
         Assert.Same(player.storage[0], player.GetComponent<AudioSource>().clip);
+        rec.MAX_REC_TIME = 1;
+        rec.StartRecording();
+        Engine.Run(1.5f);
+        rec.StopRecording();
+        Assert.Equal(44100, player.storage[0].samples);
         File.Delete(mic);
     }
 
