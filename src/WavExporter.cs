@@ -21,6 +21,7 @@ public class WavExporter : MonoBehaviour
 
 
 	int pintOutputRate;
+	int pintOutputChannels;
 	FileStream fileStream;
 	UILoadingProgress progress_dialog;
 	UITextPopup saveLocationPopup;
@@ -79,6 +80,7 @@ public class WavExporter : MonoBehaviour
 		EffectRack rack = GetComponent<EffectRack>();
 
 		pintOutputRate = clip.frequency;
+		pintOutputChannels = clip.channels;
 
 		try
 		{
@@ -88,6 +90,7 @@ public class WavExporter : MonoBehaviour
 		catch (System.IO.IOException e)
 		{
 			Debug.LogException(e);
+			yield break;
 		}
 
 		int position = 0;
@@ -182,23 +185,22 @@ public class WavExporter : MonoBehaviour
 		Byte[] subChunk1 = BitConverter.GetBytes(16);
 		fileStream.Write(subChunk1, 0, 4);
 
-		UInt16 two = 2;
 		UInt16 fmtSize = 1;
 		Byte[] audioFormat = BitConverter.GetBytes(fmtSize);
 		fileStream.Write(audioFormat, 0, 2);
 
-		Byte[] numChannels = BitConverter.GetBytes(two);
+		Byte[] numChannels = BitConverter.GetBytes((UInt16)pintOutputChannels);
 		fileStream.Write(numChannels, 0, 2);
 
 		Byte[] sampleRate = BitConverter.GetBytes(pintOutputRate);
 		fileStream.Write(sampleRate, 0, 4);
 
-		// Two channels at two bytes each give 4 bytes per frame. At 44100 Hz this is 176400 bytes
-		// per second.
-		Byte[] byteRate = BitConverter.GetBytes(pintOutputRate * 4);
+		// Two bytes for each channel make a frame: 4 for stereo, so 176400 bytes per second at
+		// 44100 Hz.
+		Byte[] byteRate = BitConverter.GetBytes(pintOutputRate * pintOutputChannels * 2);
 		fileStream.Write(byteRate, 0, 4);
 
-		UInt16 blockAlign = 4;
+		UInt16 blockAlign = (UInt16)(pintOutputChannels * 2);
 
 		Byte[] blockSize = BitConverter.GetBytes(blockAlign);
 		fileStream.Write(blockSize, 0, 2);

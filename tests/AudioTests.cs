@@ -108,6 +108,21 @@ public class AudioTests
     }
 
     [Fact]
+    public void ExportWritesAMonoTakeAsMonoAndStopsWhereItCannotWrite()
+    {
+        Host.Load("PianoListner");
+        Host.Get<Core_myplayer>("Core_MyPlayer").SaveTrack(Host.Level("AudioTests-mono", 0.25f));
+        string path = Export();
+        byte[] b = File.ReadAllBytes(path);
+        File.Delete(path);
+        Assert.Equal(new[] { 1, 88200, 2 }, new[] { BitConverter.ToInt16(b, 22), BitConverter.ToInt32(b, 28), BitConverter.ToInt16(b, 32) });
+        PianoTake(0.1f, "missing/take");
+        Host.Do("tap Export", "tap Save", "wait 0.5");
+        Assert.True(Host.Logged("DirectoryNotFoundException"));
+        Assert.False(Host.Logged("NullReferenceException"));
+    }
+
+    [Fact]
     public void VoiceRecorderRecordsMicrophoneAndPlaysTakeFromSlot3()
     {
         Host.Load("GeneralScene");
