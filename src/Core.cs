@@ -182,6 +182,14 @@ public abstract class Core : MonoBehaviour
     {
         disable();
     }
+
+    public void OnEnable()
+    {
+        // Awake has subscribed already on the first enable, so the handlers are removed first and
+        // each is added once.
+        disable();
+        enable();
+    }
 #endregion
 
 #region Switches__unlocked

@@ -157,8 +157,8 @@ public class Core_Folders : Core
         }
         catch (UnauthorizedAccessException)
         {
-            // If a folder can't be read, its parent is loaded instead.
-            DirLoad(UpFolder(scr_path));
+            // If a folder can't be read, its parent is loaded instead; the root has none.
+            if (UpFolder(scr_path) != scr_path) DirLoad(UpFolder(scr_path));
         }
     }
     //back

@@ -20,19 +20,18 @@ public class Core_KeyEscape : Core
     {
         Event evt = Event.current;
 
-        // 0.5 s lockout after each Escape. OnGUI sees both key down and key up events, so without
-        // it one press would act twice.
+        // 0.5 s lockout after each Escape, timed by the clock, as OnGUI runs several times a frame.
+        // OnGUI sees both key down and key up events, and only key down acts.
         if (isNeedDelay)
         {
-            ToNextTime += Time.deltaTime;
-            if (ToNextTime > 0.5f)
+            if (Time.time - ToNextTime > 0.5f)
             {
                 isNeedDelay = false;
                 isToNext = true;
             }
         }
 
-        if (evt.isKey && evt.keyCode == KeyCode.Escape && isToNext)
+        if (evt.type == EventType.KeyDown && evt.keyCode == KeyCode.Escape && isToNext)
         {            
             switch (ForKeyEscape.CurrentMessege)
             {
@@ -45,7 +44,7 @@ public class Core_KeyEscape : Core
                     break;
             }
             isNeedDelay = true;
-            ToNextTime = 0f;
+            ToNextTime = Time.time;
             isToNext = false;
         }
     }

@@ -60,6 +60,11 @@ public class CoreTests
         string[] events = { "start", "pressTrue", "click", "double", "hoverFalse", "drag2", "over", "out" };
         Assert.Equal(events.Select(e => e + " play"), one.got);
         Assert.Equal(events.Select(e => e + " stop"), two.got);
+        one.gameObject.SetActive(false);
+        b.SendMessage("OnClick");
+        one.gameObject.SetActive(true);
+        b.SendMessage("OnClick");
+        Assert.Equal(events.Select(e => e + " play").Append("click play"), one.got);
     }
 
     [Fact]

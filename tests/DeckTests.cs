@@ -51,6 +51,16 @@ public class DeckTests : IDisposable
     }
 
     [Fact]
+    public void EscapeReleasedAfterTheLockoutActsOnce()
+    {
+        Host.Load("Deck");
+        Host.Do("tap Folders", "tap tmp");
+        Engine.frameTime = 0.6f;
+        Host.Do("key escape", "wait 0.6");
+        Assert.False(Engine.QuitCalled);
+    }
+
+    [Fact]
     public void TappedFileLoadsIntoThePlaylistUnderItsName()
     {
         File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "tone.mp3"), Path.Combine(dir, "a.mp3"));

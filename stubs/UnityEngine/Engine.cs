@@ -29,6 +29,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
+        static List<KeyCode> heldBefore = new List<KeyCode>();
         static string pendingLevel;
         internal static int loadedLevel;
 
@@ -92,14 +93,15 @@ namespace UnityEngine
         /// <summary>Down this frame, up the next.</summary>
         public static void PressKey(KeyCode key) { pressed.Add(key); }
         internal static bool IsHeld(KeyCode key) { return held.Contains(key); }
+        internal static bool IsDown(KeyCode key) { return held.Contains(key) && !heldBefore.Contains(key); }
 
         /// <summary>An empty world, for tests.</summary>
         public static void Reset()
         {
             foreach (GameObject go in scene.ToList()) DestroyNow(go);
             scene.Clear(); toDestroy.Clear(); coroutines.Clear(); timers.Clear();
-            pressed.Clear(); held.Clear(); released.Clear();
-            pendingLevel = null; loading = null; loadedLevel = 0; time = 0; frameCount = 0;
+            pressed.Clear(); held.Clear(); released.Clear(); heldBefore.Clear();
+            pendingLevel = null; loading = null; loadedLevel = 0; time = 0; frameCount = 0; frameTime = 0.02f;
             Logs.Clear(); QuitCalled = false; OpenedURLs.Clear();
             Application.systemLanguage = SystemLanguage.English;
             Screen.width = 1920; Screen.height = 1080;
@@ -119,7 +121,7 @@ namespace UnityEngine
             time += frameTime;
             held.Clear();
             held.UnionWith(pressed);
-            var up = released.ToList();
+            var up = heldBefore = released.ToList();
             released.Clear();
             released.UnionWith(pressed);
             pressed.Clear();
@@ -495,6 +497,8 @@ namespace UnityEngine
     {
         /// <summary>True in the frame the host presses the key.</summary>
         public static bool GetKey(KeyCode key) { return Engine.IsHeld(key); }
+        /// <summary>True in the frame the key goes down, not while it stays held.</summary>
+        public static bool GetKeyDown(KeyCode key) { return Engine.IsDown(key); }
     }
 
     public enum EventType { Layout, KeyDown, KeyUp }
