@@ -23,15 +23,13 @@ public class AnaliticsManager : MonoBehaviour
 	void Start () {
 
         if (buttons.Length > 0) {
-            // One try covers the whole loop, so a null entry stops registration of every entry
-            // after it.
-            try {
-                
-                foreach (AnaliticalObject obj in buttons) {
+            // Each entry has its own try, so a null entry doesn't stop registration of the rest.
+            foreach (AnaliticalObject obj in buttons) {
+                try {
                     Tools.AMAnaliticsListenOnClickEvent(obj.button,obj.name);
+                } catch (NullReferenceException) {
+                    Debug.LogWarning("MAD TEMPLATE WARNING: Analitics Manager couldn't find buttons obj");
                 }
-            } catch (NullReferenceException) {
-                Debug.LogWarning("MAD TEMPLATE WARNING: Analitics Manager couldn't find buttons obj");
             }
         }
 	}

@@ -83,8 +83,8 @@ public class BackButton : MonoBehaviour {
 			Debug.Log ("Back pressed, action index = " + (onBackPressed.Count-1));
 			wasCalled = true;
 			onBackPressed [onBackPressed.Count - 1] ();
-			// GetKey stays true every frame while the key is held. The 0.5 s flag keeps one press
-			// from running several actions.
+			// A held key acts once, on the frame it goes down, and the 0.5 s flag then blocks
+			// Escape for half a second.
 			Invoke ("SetWasCalledFalse", 0.5f);
 		} catch (System.NullReferenceException nullExc) {
 			// A null stack means the menu scene never loaded, so Back quits the app.
@@ -106,7 +106,7 @@ public class BackButton : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape) && !wasCalled) {
+		if (Input.GetKeyDown (KeyCode.Escape) && !wasCalled) {
 			ExecuteBackAction ();
 		}
 	}

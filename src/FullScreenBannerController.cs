@@ -40,6 +40,7 @@ public class FullScreenBannerController : MonoBehaviour {
 		if (showBannerEach60Sec) {
 			// Each impression, from any trigger, restarts the 300 s countdown.
 			CancelInvoke("CallFsBannerEach60Sec");
+			CancelInvoke("ShowFullScreenBanner");
 			wasCalled = false;
 			Invoke("CallFsBannerEach60Sec",5*60.0f);
 		}
@@ -53,6 +54,11 @@ public class FullScreenBannerController : MonoBehaviour {
 	void Update () {
 		if (wasCalled) {
 				InvokeRepeating("ShowFullScreenBanner",10.0f,10.0f);
+				wasCalled = false;
 		}
+	}
+
+	void OnDestroy () {
+		Interstitial.Impression -= InterstitialImpression;
 	}
 }

@@ -64,21 +64,27 @@ public class InterstitialManager : MonoBehaviour {
 		uDialog.Close (statuses [statuses.Length - 1]);
 	}
 
+	void OnDestroy () {
+		AMEvents.AMEvents.ChangeStatus -= ChangeUpdateStatus;
+		AMEvents.AMEvents.EndShowStatus -= EndStatus;
+	}
+
 	public void ShowExitDialog ()
 	{
 		if (exitDialogPrefab) {
-			// Each call creates a new popup.
+			// Each call creates a new popup, and its buttons act on that popup.
 			eDialog = NGUITools.AddChild (dialogRoot, exitDialogPrefab).GetComponent<UIExitPopup> ();
-			EventDelegate.Add (eDialog.mNo.onClick, delegate() {
-				if (eDialog.mShowOffer.value) {
+			UIExitPopup dialog = eDialog;
+			EventDelegate.Add (dialog.mNo.onClick, delegate() {
+				if (dialog.mShowOffer.value) {
 					AMEvents.AMEvents.ShowExitInterstitials (false);
-					eDialog.Close ();
+					dialog.Close ();
 				} else {
-					eDialog.Close ();
+					dialog.Close ();
 				}
 			});	
-			EventDelegate.Add (eDialog.mYes.onClick, delegate() {
-				if (eDialog.mShowOffer.value) {
+			EventDelegate.Add (dialog.mYes.onClick, delegate() {
+				if (dialog.mShowOffer.value) {
 					AMEvents.AMEvents.ShowExitInterstitials (true);
 				} else {
 					Application.Quit ();

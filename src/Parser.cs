@@ -67,11 +67,11 @@ public class Parser : MonoBehaviour {
 			return;
 		} else if (build_languages.Count > 1) {
 
-			// With several build languages the device language decides, and EN is used when it is
-			// not in the table.
-			Localization.language = "EN";
+			// With several build languages the device language decides among them. EN, or else the
+			// first build language, is used when it is not among them.
+			Localization.language = build_languages.Contains ("EN") ? "EN" : build_languages [0];
 			for(int i = 0; i < languages.Length; i++) {			
-				if(Application.systemLanguage == sys_languages[i]) {
+				if(Application.systemLanguage == sys_languages[i] && build_languages.Contains (languages[i])) {
 					Localization.language = languages[i];
 					break;
 				}

@@ -160,6 +160,7 @@ public class MenuTests
     [Theory]
     [InlineData("\"EN\",\"RU\"", SystemLanguage.Unknown, "EN")]
     [InlineData("\"DE\"", SystemLanguage.Russian, "DE")]
+    [InlineData("\"FR\",\"RU\"", SystemLanguage.German, "FR")]
     [InlineData("\"XX\",\"FR\"", SystemLanguage.Russian, "FR")]
     [InlineData("\"XX\"", SystemLanguage.Russian, "-")]
     [InlineData(null, SystemLanguage.Russian, "-")]
