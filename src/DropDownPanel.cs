@@ -73,6 +73,7 @@ public class DropDownPanel : MonoBehaviour {
 	}
 
 	public void OpenPanel () {
+		_isShowing = true;
 		if (ui_fade) {
 			ui_fade.GetComponent<BoxCollider>().enabled = true;
 		}
@@ -82,11 +83,12 @@ public class DropDownPanel : MonoBehaviour {
 			ClosePanel();
 		});
 		// Set replaces the finish callback, so after a reverse mid-tween only the newest one runs.
-		// isShowing changes only when a tween ends.
+		// isShowing changes at once, so a second click mid-tween closes the panel again.
 		EventDelegate.Set (tween.onFinished, delegate() {
 			_isShowing = true;
-			// Needs ui_openCloseButton with a UISprite tween target.
-			ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip =UIBasicSprite.Flip.Vertically;
+			// The arrow flips only with ui_openCloseButton, whose tween target is a UISprite.
+			if (ui_openCloseButton)
+				ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip =UIBasicSprite.Flip.Vertically;
 			if (EventDelegate.IsValid(onOpened))
 				EventDelegate.Execute(onOpened);
 		});
@@ -97,12 +99,14 @@ public class DropDownPanel : MonoBehaviour {
 	}
 
 	public void ClosePanel () {
+		_isShowing = false;
 		if (ui_fade) {
 			ui_fade.GetComponent<BoxCollider>().enabled = false;
 		}
 		EventDelegate.Set (tween.onFinished, delegate() {
 			_isShowing = false;
-			ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip =UIBasicSprite.Flip.Nothing;
+			if (ui_openCloseButton)
+				ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip =UIBasicSprite.Flip.Nothing;
 			if (EventDelegate.IsValid(onClosed))
 				EventDelegate.Execute(onClosed);
 		});

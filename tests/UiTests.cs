@@ -140,8 +140,18 @@ public class UiTests
         Assert.Null(GameObject.Find("ExitPopup(Clone)"));
         Host.Do("tap Open", "wait 1.1", "tap Fade", "wait 1.1");
         Assert.False(d.isShowing);
+        Host.Do("tap Open", "tap Open", "wait 1.1");
+        Assert.False(d.isShowing);
         Host.Do("key escape");
         Assert.NotNull(GameObject.Find("ExitPopup(Clone)"));
+        DropDownPanel bare = null;
+        Engine.Spawn(() => bare = Obj("Bare").AddComponent<DropDownPanel>());
+        bare.onOpened = new List<EventDelegate>();
+        EventDelegate.Add(bare.onOpened, () => Debug.Log("Bare opened"));
+        Host.Do("wait 0.1");
+        bare.OpenPanel();
+        Host.Do("wait 1.1");
+        Assert.True(Host.Logged("Bare opened"));
     }
 
     [Fact]
