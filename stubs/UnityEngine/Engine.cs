@@ -121,7 +121,7 @@ namespace UnityEngine
             time += frameTime;
             held.Clear();
             held.UnionWith(pressed);
-            var up = heldBefore = released.ToList();
+            heldBefore = released.ToList();
             released.Clear();
             released.UnionWith(pressed);
             pressed.Clear();
@@ -139,7 +139,7 @@ namespace UnityEngine
             Each("FixedUpdate");
 
             Event.current = held.Count > 0 ? new Event { type = EventType.KeyDown, keyCode = held.First() }
-                : up.Count > 0 ? new Event { type = EventType.KeyUp, keyCode = up.First() } : new Event();
+                : heldBefore.Count > 0 ? new Event { type = EventType.KeyUp, keyCode = heldBefore.First() } : new Event();
             Each("OnGUI");
             Event.current = new Event();
 
