@@ -94,8 +94,8 @@ public class Core_Folders : Core
         // A "<<" entry is added only below the root and when a parent path exists.
         if (back != scr_path && scr_path != SearchRootPath())
         {            
-            obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO) as GameObject;            
-            obj_go.gameObject.transform.parent = GetObjByFunc("grid")[0].GO.transform;
+            obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO);            
+            obj_go.transform.parent = GetObjByFunc("grid")[0].GO.transform;
             obj_go.transform.localScale = new Vector3(1f, 1f, 1f);
             obj_go.GetComponent<UIWidget>().width = (int)GetObjByFunc("ScrollView")[0].GO.GetComponent<UIPanel>().width;
             obj_go.transform.FindChild("Label").GetComponent<UILabel>().text = "<<";
@@ -110,8 +110,8 @@ public class Core_Folders : Core
             {
                 for (i = 0; i < folders.Length; i++)
                 {
-                    obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO) as GameObject;
-                    obj_go.gameObject.transform.parent = GetObjByFunc("grid")[0].GO.transform;
+                    obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO);
+                    obj_go.transform.parent = GetObjByFunc("grid")[0].GO.transform;
                     obj_go.transform.localScale = new Vector3(1f, 1f, 1f);
                     obj_go.GetComponent<UIWidget>().width = (int)GetObjByFunc("ScrollView")[0].GO.GetComponent<UIPanel>().width;
                     obj_go.transform.FindChild("Label").GetComponent<UILabel>().text = FolderName(folders[i]);
@@ -138,8 +138,8 @@ public class Core_Folders : Core
                     if (GetPostfixByPath(files[i])=="mp3" || GetPostfixByPath(files[i])=="wav") 
                         if (!large)
                         {
-                            obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO) as GameObject;
-                            obj_go.gameObject.transform.parent = GetObjByFunc("grid")[0].GO.transform;
+                            obj_go = GameObject.Instantiate(GetObjByFunc("prefab")[0].GO);
+                            obj_go.transform.parent = GetObjByFunc("grid")[0].GO.transform;
                             obj_go.transform.localScale = new Vector3(1f, 1f, 1f);
                             obj_go.GetComponent<UIWidget>().width = (int)GetObjByFunc("ScrollView")[0].GO.GetComponent<UIPanel>().width;
                             obj_go.transform.FindChild("Label").GetComponent<UILabel>().text = FolderName(files[i], false);
@@ -226,16 +226,15 @@ public class Core_Folders : Core
     }
     //get music
     //never touch, let it be
-    IEnumerator DoLoadAudioFile(float waitTime, string path, GameObject _this)
+    IEnumerator DoLoadAudioFile(float waitTime, string path, GameObject entry)
     {
         yield return new WaitForSeconds(waitTime);
-        StartCoroutine(LoadAudioFile(path, _this));
+        StartCoroutine(LoadAudioFile(path, entry));
     }
-    IEnumerator LoadAudioFile(string path, GameObject _this)
+    IEnumerator LoadAudioFile(string path, GameObject entry)
     {
         AudioClip new_clip = null;
-        string type = string.Empty;
-        type = GetPostfixByPath(path);
+        string type = GetPostfixByPath(path);
         // Three file URL prefixes are tried in turn. The first that loads without error is kept;
         // otherwise the last error remains.
         WWW www = new WWW("file: //" + path);
@@ -276,11 +275,11 @@ public class Core_Folders : Core
             // The clip is used only once the download has fully completed.
             if (www.progress == 1)
             {
-                _this.GetComponent<UIButton>().isEnabled = true;
+                entry.GetComponent<UIButton>().isEnabled = true;
                 Debug.Log("load is complite platform =" + Application.platform);
                 // Drops the last four characters (".mp3" or ".wav") before taking the file name:
                 // "/m/song.mp3" gives "song".
-                new_clip.name = FolderName(_this.transform.FindChild("path").GetComponent<UILabel>().text.Substring(0, _this.transform.FindChild("path").GetComponent<UILabel>().text.Length - 4), false);
+                new_clip.name = FolderName(entry.transform.FindChild("path").GetComponent<UILabel>().text.Substring(0, entry.transform.FindChild("path").GetComponent<UILabel>().text.Length - 4), false);
                 GetObjByFunc("playlist")[0].GO.GetComponent<Core_myplayer>().playlist.Add(new_clip);
                 // Acts on the opener as if it had been clicked.
                 FoldersOpener.SendMessage("OnClick");
