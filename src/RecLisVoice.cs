@@ -71,7 +71,7 @@ public class RecLisVoice : MonoBehaviour
 		clip.GetData (newClipSamples, 0);
 		
 		// Create a new clip that has the right number of samples
-		clip = 	AudioClip.Create ("RecordedSound", newClipSamples.Length, 1, 44100, false, false);
+		clip = 	AudioClip.Create ("RecordedSound", newClipSamples.Length, 1, outputRate, false, false);
 		
 		// Copy the new samples into the new clip
 		clip.SetData (newClipSamples, 0);		
@@ -83,7 +83,7 @@ public class RecLisVoice : MonoBehaviour
 		buffer = new List<float>();
 	recOutput = true;
 		recording = true;
-		clip = Microphone.Start(deviceName, false, MAX_REC_TIME, 44100); 
+		clip = Microphone.Start(deviceName, false, MAX_REC_TIME, outputRate); 
 		recordingTime = 0;
 	}
 
@@ -92,7 +92,7 @@ public class RecLisVoice : MonoBehaviour
 		if (recording) {
 			recording = false;
 			Microphone.End (deviceName);
-			// The mic is stopped and trimmed first so golos holds only the recorded part.
+			// The mic is stopped and trimmed first so clipData holds only the recorded part.
 			TrimClip ();
 		}
 		if (recOutput) {
@@ -102,15 +102,15 @@ public class RecLisVoice : MonoBehaviour
 				record = AudioClip.Create ("Record", buffer.Count/2, 2, outputRate, false, false);
 				float[] recData = new float[buffer.Count];
 							
-				float[] golos = new float[clip.samples];
-				clip.GetData (golos, 0);
+				float[] clipData = new float[clip.samples];
+				clip.GetData (clipData, 0);
 
 				// buffer is interleaved stereo, so mono mic sample k is added to both output samples
 				// 2k and 2k+1. Past the voice's end only the output remains.
 				for (int i = 0; i < buffer.Count; i++) {
 				 recData[i] = buffer[i];
-					if (i / 2 < golos.Length)
-								recData[i]+=golos[i/2];
+					if (i / 2 < clipData.Length)
+								recData[i]+=clipData[i/2];
 				}
 				record.SetData (recData, 0);
 			}

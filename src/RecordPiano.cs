@@ -69,7 +69,7 @@ public class RecordPiano : MonoBehaviour {
 		
 		clip.GetData(samples, 0);
 		
-		clip = AudioClip.Create("RecordedSound", samples.Length, 1, 44100, false, false);
+		clip = AudioClip.Create("RecordedSound", samples.Length, 1, outputRate, false, false);
 		
 		clip.SetData(samples, 0);
 	}
@@ -80,7 +80,7 @@ public class RecordPiano : MonoBehaviour {
 		recOutput = true;
 		
 		recording = true;
-		clip = Microphone.Start(deviceName, false, MAX_REC_TIME, 44100);
+		clip = Microphone.Start(deviceName, false, MAX_REC_TIME, outputRate);
 		
 		recordingTime = 0; 
 	}
