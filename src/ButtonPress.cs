@@ -13,7 +13,7 @@ public class ButtonPress : MonoBehaviour {
 	/// <summary>
 	/// Read every frame by MicrophoneRecord as the key its recording is saved under.
 	/// </summary>
-	public static int trr = 3;
+	public static int trackKey = 3;
 
 	public bool buttonPressed;
 	

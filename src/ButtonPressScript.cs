@@ -14,7 +14,7 @@ public class ButtonPressScript : MonoBehaviour {
     /// Raised on every press; ChangeSpriteWhenButtonPressing consumes and clears it.
     /// </summary>
     [HideInInspector]public bool BUTTON_EVENT;
-    public static int trr = 3;
+    public static int trackKey = 3;
 
     void Start () {
 

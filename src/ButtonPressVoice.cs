@@ -10,7 +10,7 @@ public class ButtonPressVoice : MonoBehaviour {
 	[HideInInspector]
 	public bool BUTTON_EVENT;
 	
-	public static int trr = 3;
+	public static int trackKey = 3;
 	
 	public bool buttonPressed;
 	

@@ -13,7 +13,7 @@ public class MicrophoneRecord : MonoBehaviour {
 	private string deviceName;
 	private float recordingTime;
 
-	private string r;
+	private string trackKey;
 	
 	public bool Init() {
 		micIn = false;
@@ -36,8 +36,8 @@ public class MicrophoneRecord : MonoBehaviour {
 	
 	void Update () {
 
-		// Copied every frame so TrimClip saves under the current ButtonPress.trr value.
-		r =  ButtonPressScript.trr.ToString();
+		// Copied every frame so TrimClip saves under the current ButtonPressScript.trackKey value.
+		trackKey =  ButtonPressScript.trackKey.ToString();
 
 		if (recording) {
 			recordingTime += Time.deltaTime;
@@ -57,7 +57,7 @@ public class MicrophoneRecord : MonoBehaviour {
 		
 		clip.SetData(samples, 0);
 
-		GameObject.Find ("SoundControl").GetComponent<SoundController>().SaveTrack(clip,r);
+		GameObject.Find ("SoundControl").GetComponent<SoundController>().SaveTrack(clip,trackKey);
 	}
 	
 	public void StartRecording () {
