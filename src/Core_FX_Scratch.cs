@@ -45,10 +45,10 @@ public class Core_FX_Scratch : Core
     }
     void nextpreset()
     {
-        bool isplayer = false;
+        bool wasPlaying = false;
         // Remember whether the scratch was playing, so playback resumes only if it was on before
         // the clip swap.
-        if (GetComponent<AudioSource>().isPlaying) isplayer = true;
+        if (GetComponent<AudioSource>().isPlaying) wasPlaying = true;
         // Wraps to the first scratch clip after the last one.
         if(currentpreset+1>=Sratchs.Length)
         {
@@ -66,7 +66,7 @@ public class Core_FX_Scratch : Core
         GetComponent<AudioSource>().clip = Sratchs[currentpreset];
         // The display shows the preset as 1-based: index 0 reads "1".
         GetObjByFunc("display")[0].GO.GetComponent<UILabel>().text = (currentpreset + 1).ToString();
-        if (isplayer) GetComponent<AudioSource>().Play();
+        if (wasPlaying) GetComponent<AudioSource>().Play();
     }
     void SetPresetFX(int index)
     {
