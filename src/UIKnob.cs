@@ -47,8 +47,7 @@ public class UIKnob : MonoBehaviour
         get
         {
             // Inverse of the setter's mapping; with -135..135, an angle of 0 gives 0.5.
-            float _value = (_angle - min_angle) / (max_angle - min_angle);
-            return _value;
+            return (_angle - min_angle) / (max_angle - min_angle);
         }
         set
         {

@@ -150,15 +150,14 @@ public class WavExporter : MonoBehaviour
 
 		Byte[] output = new Byte[dataSource.Length * 2];
 
-		int rescaleFactor = 32767; //to convert float to Int16   
+		int rescaleFactor = Int16.MaxValue; //to convert float to Int16   
 
 		for (int i = 0; i < dataSource.Length; i++)
 		{
 			// Scales the range -1..1 to Int16, so 0.5 becomes 16383.
 			inputData[i] = (short)(dataSource[i] * rescaleFactor);
 
-			Byte[] bytes = new Byte[2];
-			bytes = BitConverter.GetBytes(inputData[i]);
+			Byte[] bytes = BitConverter.GetBytes(inputData[i]);
 			bytes.CopyTo(output, i * 2);
 		}
 		fileStream.Write(output, 0, output.Length);
