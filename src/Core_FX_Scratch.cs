@@ -70,20 +70,20 @@ public class Core_FX_Scratch : Core
     }
     void SetPresetFX(int index)
     {
-        AudioClip[] par;
+        AudioClip[] clips;
         switch(index)
         {
             case 0:
-                par = FX_downtempo;
+                clips = FX_downtempo;
                 break;
             case 1:
-                par = FX_dubstep;
+                clips = FX_dubstep;
                 break;
             case 2:
-                par = FX_hiphop;
+                clips = FX_hiphop;
                 break;
             default:
-                par = FX_downtempo;
+                clips = FX_downtempo;
                 break;
         }
         List<ListGO> knobs = GetObjByFunc("FX");
@@ -91,7 +91,7 @@ public class Core_FX_Scratch : Core
         {
             // FX knob i gets clip i of the set, so each set needs at least as many clips as there
             // are FX knobs.
-            knobs[i].GO.GetComponent<AudioSource>().clip = par[i];
+            knobs[i].GO.GetComponent<AudioSource>().clip = clips[i];
         }
     }
     private void Awake()
